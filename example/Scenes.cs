@@ -1,0 +1,101 @@
+// The host's part: the scenes, made in code in place of Unity's scene files. An object per script,
+// named after it; each null public field of a GameObject or component type gets a fresh child
+// object named after the field (a GameObject one inactive). What a scene shares or starts active
+// is set by hand. Art and sound are names only.
+using System;
+using System.Linq;
+using System.Reflection;
+using UnityEngine;
+using UnityEngine.UI;
+
+public static class Scenes
+{
+    // The 11 character sprites, shared by every scene; index 10 is "ET".
+    static readonly Sprite[] sprites = new[] { "LittleGreener", "MaskGreener", "Alien", "Robot", "Ghost", "Pumpkin", "Ninja", "Knight", "Wizard", "Pirate", "ET" }
+        .Select(n => new Sprite { name = n }).ToArray();
+
+    public static void Register()
+    {
+        Engine.scenes["MainMenu"] = MainMenu;
+        Engine.scenes["LoadScene"] = () =>
+        {
+            Make<GameManager>();
+            Make<LoadManager>();
+            Make<Load>();
+        };
+        Engine.scenes["GameMenu"] = GameMenu;
+        Engine.scenes["GameInformation"] = GameInformation;
+    }
+
+    static void MainMenu()
+    {
+        Make<GameManager>();
+        AudioSource bgm = Source("BGM");
+        Make<MenuCtrl>(m => m.audioSource = bgm).StartPanel.SetActive(true);
+        Make<MainMenuUIControl>();
+        Make<BGMStart>(b => { b.music = bgm; b.clip = bgm.clip; });
+        Make<AudioManager>(a => { a.bgmAudio = bgm; a.music = Source("Sound"); a.clips = Clips("Click", "Sound", "MonsterKilled"); });
+    }
+
+    static void GameMenu()
+    {
+        Make<GameManager>();
+        MenuCtrl menu = Make<MenuCtrl>();
+        menu.AchievementCovers = new GameObject[21];
+        for (int i = 0; i < 21; i++)
+        {
+            menu.AchievementCovers[i] = new GameObject("AchievementCover" + i);
+            menu.AchievementCovers[i].transform.parent = menu.AchievementPanel.transform;
+        }
+        Make<PlayerSelect>(p => p.characterSprites = sprites).gameCharacter.gameObject.AddComponent<Image>();
+        Make<GameMenuUserNameStart>();
+        Make<GameMenuRankingNum>();
+        Make<LeaderBoardView>(v => v.scoreCellPrefab = Engine.Prefab(Make<ScoreCell>().gameObject));
+        Make<InternetStart>();
+        Make<SurvivalScore>();
+        Make<MonsterKilledCount>();
+        Make<IfTheFirstTimeManager>();
+    }
+
+    static void GameInformation()
+    {
+        Make<GameManager>();
+        Make<MenuCtrl>();
+        Make<InformationStart>();
+        Make<InformationUIManager>();
+        Make<InternetStart>();
+        Transform buttons = Make<PlayerSelectManager>().transform;
+        foreach (Sprite sprite in sprites)
+        {
+            var button = new GameObject(sprite.name);
+            button.transform.parent = buttons;
+            button.AddComponent<Image>().sprite = sprite;
+        }
+    }
+
+    static T Make<T>(Action<T> set = null) where T : Component
+    {
+        T script = new GameObject(typeof(T).Name).AddComponent<T>();
+        set?.Invoke(script);
+        foreach (FieldInfo field in typeof(T).GetFields(BindingFlags.Public | BindingFlags.Instance).Where(f => f.GetValue(script) == null))
+        {
+            if (field.FieldType == typeof(GameObject) || typeof(Component).IsAssignableFrom(field.FieldType))
+            {
+                var part = new GameObject(field.Name);
+                part.transform.parent = script.transform;
+                part.SetActive(field.FieldType != typeof(GameObject));
+                field.SetValue(script, field.FieldType == typeof(GameObject) ? part : field.FieldType == typeof(Transform) ? part.transform : part.AddComponent(field.FieldType));
+            }
+        }
+        return script;
+    }
+
+    static AudioSource Source(string name)
+    {
+        AudioSource source = new GameObject(name).AddComponent<AudioSource>();
+        source.clip = new AudioClip { name = name };
+        return source;
+    }
+
+    static AudioClip[] Clips(params string[] names) => names.Select(n => new AudioClip { name = n }).ToArray();
+}
