@@ -25,6 +25,7 @@ public static class Scenes
         };
         Engine.scenes["GameMenu"] = GameMenu;
         Engine.scenes["GameInformation"] = GameInformation;
+        Engine.scenes["SurvivalScene"] = SurvivalScene;
     }
 
     static void MainMenu()
@@ -71,6 +72,72 @@ public static class Scenes
             button.transform.parent = buttons;
             button.AddComponent<Image>().sprite = sprite;
         }
+    }
+
+    // In creation order, as messages go: the player exists before the other Starts.
+    static void SurvivalScene()
+    {
+        Make<SurvivalInitialization>(s => s.playerPrefab = sprites.Select(p => Engine.Prefab(Player(p.name))).ToArray());
+        Make<GameManager>();
+        AudioSource bgm = Source("BGM");
+        GameObject controls = null;
+        Make<SurvivalStart>(s => s.EasyTouchControl = controls = TouchControls(false)).SurvivalStartPanel.SetActive(true);
+        Make<CamFollow>();
+        Make<Score>();
+        var plane = new GameObject("Plane") { tag = "Ground" };
+        plane.AddComponent<SprintIfCollide>();
+        var brokenPlane = new GameObject("BrokenPlane") { tag = "Ground" };
+        brokenPlane.AddComponent<BrokenPlaneCtrl>().anim = brokenPlane.AddComponent<Animator>();
+        var thornPlane = new GameObject("ThornPlane");
+        thornPlane.AddComponent<ThornPlane>();
+        Make<CreatePlane>(c => c.prefab = new[] { plane, brokenPlane, thornPlane }.Select(Engine.Prefab).ToArray());
+        var enemy = new GameObject("Enemy") { tag = "Enemy" };
+        enemy.AddComponent<Follow>();
+        enemy.AddComponent<Rigidbody2D>();
+        enemy.AddComponent<Animation>();
+        enemy.AddComponent<EnemyIfOut>();
+        Part(enemy, "Body").AddComponent<Enemy>();
+        Part(enemy, "Head").AddComponent<EnemyIfDead2>();
+        Make<CreateEnemy>(c => { c.prefab = Engine.Prefab(enemy); c.enemyBornWarning = Engine.Prefab(new GameObject("EnemyBornWarning")); });
+        MenuCtrl menu = Make<MenuCtrl>(m => { m.audioSource = bgm; m.ET = controls; });
+        menu.pauseBut.SetActive(true);
+        Make<ScoreUploadManager>(u => u.EndScore = menu.finalScore);
+        Make<AchievementManager>();
+        Make<EnemyKilledScore>();
+        Make<SurvivalAudio>(a => a.clips = Clips("EnemyKilled", "PlayerDead"));
+        Make<BGMStart>(b => { b.music = bgm; b.clip = bgm.clip; });
+        new GameObject("Ground") { tag = "Ground" };
+        new GameObject("DeadZone").AddComponent<IfCollided>();
+    }
+
+    // A character: tag Player, with a head and a body that feel the ground.
+    static GameObject Player(string name)
+    {
+        var player = new GameObject(name) { tag = "Player" };
+        player.AddComponent<Rigidbody2D>();
+        player.AddComponent<Animation>();
+        player.AddComponent<PlayerAttribute>();
+        Part(player, "Head").AddComponent<IfCollideHead>();
+        Part(player, "Body").AddComponent<IfCollideBody>();
+        return player;
+    }
+
+    static GameObject Part(GameObject parent, string name)
+    {
+        var part = new GameObject(name);
+        part.transform.parent = parent.transform;
+        part.AddComponent<BoxCollider2D>();
+        return part;
+    }
+
+    // The touch controls, with plain sprint values.
+    static GameObject TouchControls(bool active)
+    {
+        GameObject controls = Make<PlayerMoveET>(c => { c.sprintTime = 0.2f; c.sprintCD = 2; c.sprintSpeed = 30; }).gameObject;
+        controls.name = "EasyTouchControl";
+        controls.tag = "PlayerMent";
+        controls.SetActive(active);
+        return controls;
     }
 
     static T Make<T>(Action<T> set = null) where T : Component

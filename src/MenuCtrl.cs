@@ -69,9 +69,7 @@ public class MenuCtrl : MonoBehaviour
 
             // 将最终分数传递给content面板的最终分数
             finalScore.text = Score.gameScore.ToString("0");
-            // Score is converted through its string form; this only parses if gameScore prints as
-            // an integer.
-            finalGameScore = int.Parse(Score.gameScore.ToString());
+            finalGameScore = int.Parse(Score.gameScore.ToString("0"));
 
             // Saving and achievement checks run on every step while dead and not animating, not
             // just once.

@@ -24,14 +24,16 @@ namespace UnityEngine
         static AsyncOperation pendingOperation;
         static readonly Dictionary<(Type, string), MethodInfo> methods = new Dictionary<(Type, string), MethodInfo>();
 
-        // One frame: Start, FixedUpdate and the physics step (not while timeScale is 0), the host's
-        // input, Update, coroutines, then delayed destroys and a pending scene switch.
+        // One frame: Start, the host's input (a click, a contact), FixedUpdate and the physics step
+        // (not while timeScale is 0), Update, coroutines, then delayed destroys and a pending
+        // scene switch.
         public static void Frame(Action input = null)
         {
             frame++;
             time += Time.deltaTime;
             levelTime += Time.deltaTime;
             Broadcast(null);
+            input?.Invoke();
             if (Time.timeScale > 0)
             {
                 Broadcast("FixedUpdate");
@@ -42,7 +44,6 @@ namespace UnityEngine
                     body.transform.position += new Vector3(body.velocity.x, body.velocity.y) * Time.deltaTime;
                 }
             }
-            input?.Invoke();
             Broadcast(null);
             Broadcast("Update");
             RunCoroutines();
