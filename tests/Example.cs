@@ -1,5 +1,6 @@
 using System;
 using System.Diagnostics;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Text.RegularExpressions;
@@ -35,8 +36,51 @@ public class Example
         process.StandardInput.Close();
         string output = process.StandardOutput.ReadToEnd();
         process.WaitForExit();
-        return Regex.Split(output, "^scene ", RegexOptions.Multiline).Skip(1).ToArray();
+        return Split(output);
     }
 
+    public static string[] Split(string output) => Regex.Split(output, "^scene ", RegexOptions.Multiline).Skip(1).ToArray();
+
     public static string Scene(string shown) => shown.Split(',')[0];
+
+    public static string Text(string shown, string path) => Regex.Match(shown, "^  " + Regex.Escape(path) + ": text \"(.*)\"", RegexOptions.Multiline).Groups[1].Value;
+
+    // Where the first object of that name stands, and how it moves.
+    public static float[] Motion(string shown, string name)
+    {
+        Match m = Regex.Match(shown, "^  " + Regex.Escape(name) + @": at \((\S+), (\S+)\)(, velocity \((\S+), (\S+)\))?", RegexOptions.Multiline);
+        return new[] { 1, 2, 4, 5 }.Select(g => m.Groups[g].Success ? float.Parse(m.Groups[g].Value, CultureInfo.InvariantCulture) : float.NaN).ToArray();
+    }
+}
+
+// Plays in this process, so that a test can set or read the scripts' state in between.
+public static class Here
+{
+    static Here() => Environment.SetEnvironmentVariable("http_proxy", "http://127.0.0.1:9");
+
+    // From the main menu, with empty PlayerPrefs.
+    public static void Start()
+    {
+        Environment.SetEnvironmentVariable("PLAYERPREFS", Path.GetTempFileName());
+        Host.Start();
+    }
+
+    public static string[] Play(params string[] commands)
+    {
+        var output = new StringWriter();
+        TextWriter console = Console.Out;
+        Console.SetOut(output);
+        try
+        {
+            foreach (string command in commands)
+            {
+                Host.Run(command);
+            }
+        }
+        finally
+        {
+            Console.SetOut(console);
+        }
+        return Example.Split(output.ToString());
+    }
 }

@@ -47,7 +47,7 @@ namespace UnityEngine
             Broadcast(null);
             Broadcast("Update");
             RunCoroutines();
-            foreach (var item in destroys.Where(d => d.due <= time).ToList())
+            foreach (var item in destroys.Where(d => d.due <= time + 1e-4).ToList())
             {
                 destroys.Remove(item);
                 Remove(item.obj);
