@@ -26,6 +26,7 @@ public static class Scenes
         Engine.scenes["GameMenu"] = GameMenu;
         Engine.scenes["GameInformation"] = GameInformation;
         Engine.scenes["SurvivalScene"] = SurvivalScene;
+        Engine.scenes["HelperScene"] = HelperScene;
     }
 
     static void MainMenu()
@@ -108,6 +109,27 @@ public static class Scenes
         Make<BGMStart>(b => { b.music = bgm; b.clip = bgm.clip; });
         new GameObject("Ground") { tag = "Ground" };
         new GameObject("DeadZone").AddComponent<IfCollided>();
+    }
+
+    static void HelperScene()
+    {
+        Make<GameManager>();
+        Make<HelperMenuCtrl>();
+        GameObject player = Player("Player");
+        player.AddComponent<PlayerMove>();
+        player.AddComponent<PlayerRevive>();
+        TouchControls(true);
+        EnemyMove enemy = Make<EnemyMove>();
+        enemy.gameObject.name = "Enemy";
+        enemy.transform.position = new Vector3(5, 0);
+        enemy.LeftSide.position = new Vector3(2, 0);
+        enemy.RightSide.position = new Vector3(8, 0);
+        enemy.gameObject.AddComponent<EnemyCtrl>();
+        enemy.gameObject.AddComponent<Rigidbody2D>();
+        Part(enemy.gameObject, "Head").AddComponent<EnemyIfDead>();
+        new GameObject("Ground") { tag = "Ground" };
+        new GameObject("ThornPlane").AddComponent<ThornPlane>();
+        Make<CamFollow>();
     }
 
     // A character: tag Player, with a head and a body that feel the ground.

@@ -15,9 +15,9 @@ public class MenuTests
             "click MenuCtrl.LoadGameInformation", "wait 0.1", "show",
             "click MenuCtrl.LoadMenu", "wait 0.1", "show",
             "click MenuCtrl.LoadSurvival", "wait 0.1", "show",
-            "click MenuCtrl.HelperScene", "wait 0.1", "show",
-            "click MenuCtrl.LoadMainMenu", "wait 0.1", "show");
-        Assert.Equal(new[] { "LoadScene", "GameMenu", "GameInformation", "GameMenu", "SurvivalScene", "HelperScene", "MainMenu" }, shows.Select(Example.Scene));
+            "click MenuCtrl.LoadMainMenu", "wait 0.1", "show",
+            "click MenuCtrl.HelperScene", "wait 0.1", "show");
+        Assert.Equal(new[] { "LoadScene", "GameMenu", "GameInformation", "GameMenu", "SurvivalScene", "MainMenu", "HelperScene" }, shows.Select(Example.Scene));
     }
 
     [Fact]
