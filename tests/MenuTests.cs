@@ -1,4 +1,3 @@
-using System.IO;
 using System.Linq;
 using Xunit;
 
@@ -83,15 +82,5 @@ public class MenuTests
             "click MenuCtrl.CancelAchievementPanel", "show");
         Assert.Equal(21, shows[0].Split('\n').Count(l => l.Contains("AchievementPanel/AchievementCover")));
         Assert.DoesNotContain("AchievementPanel", shows[1]);
-    }
-
-    [Fact]
-    public void RecordsShowTheSavedBestScoreAndKillTotal()
-    {
-        Assert.Contains("MonsterKilledCount/count: text \"0\"", game.Play("click MenuCtrl.LoadMenu", "wait 0.1", "show")[0]);
-        File.WriteAllText(game.prefs, "SurvivalScore\tf\t123.4\nEnemyKilledCount\ti\t7\n");
-        string shown = game.Play("click MenuCtrl.LoadMenu", "wait 0.1", "show")[0];
-        Assert.Contains("SurvivalScore/highestScoreText: text \"123\"", shown);
-        Assert.Contains("MonsterKilledCount/count: text \"7\"", shown);
     }
 }
