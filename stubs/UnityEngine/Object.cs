@@ -85,9 +85,9 @@ namespace UnityEngine
         public T GetComponentInChildren<T>()
         {
             T found = GetComponent<T>();
-            foreach (GameObject child in children.Where(c => c.active))
+            for (int i = 0; found == null && i < children.Count; i++)
             {
-                found = found != null ? found : child.GetComponentInChildren<T>();
+                found = children[i].active ? children[i].GetComponentInChildren<T>() : default;
             }
             return found;
         }
