@@ -25,7 +25,7 @@ public class HelperTests
     [Fact]
     public void TutorialEnemyPatrolsDiesToAStompAndThornsRestartTheTutorial()
     {
-        string[] shows = game.Play(Start.Concat(new[] { "show", "wait 1", "show", "hit Enemy/Head Player", "show", "wait 1", "hit ThornPlane Player", "wait 0.1", "show" }).ToArray());
+        string[] shows = Run("show", "wait 1", "show", "hit Enemy/Head Player", "show", "wait 1", "hit ThornPlane Player", "wait 0.1", "show");
         Assert.Equal(-5, Example.Motion(shows[0], "Enemy")[2]);
         Assert.Equal(5, Example.Motion(shows[1], "Enemy")[2]);
         Assert.Contains("敌人生命-10", shows[1]);

@@ -1,7 +1,6 @@
 // Stand-in for the Unity engine (not Unity's code): value types, input, randomness, logging and
 // the other small types that the scripts in src/ call.
 using System;
-using System.Linq;
 
 namespace UnityEngine
 {
