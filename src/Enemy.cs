@@ -3,7 +3,7 @@ using UnityEngine;
 public class Enemy : MonoBehaviour
 {
     private Animation anim;
-    public static bool bodyIsGround;
+    public bool bodyIsGround;
     public static bool playerDeadAudioPlay;
 
     private void OnCollisionEnter2D(Collision2D collision)

@@ -5,7 +5,7 @@ public class EnemyIfDead2 : MonoBehaviour
     private Animation anim;
     public static int killedNum;
     public int killedScore = 100;
-    public static bool headIsGround;
+    public bool headIsGround;
     public static bool isKill;
     public static int totalKilledNumber;
 

@@ -17,10 +17,10 @@ public class Follow : MonoBehaviour
     {
         Pos = follow.transform.position - gameObject.transform.position;
         Pos.z = 0;
-        // && binds before ||. Stops vertical movement into ground the enemy is touching. Both
-        // flags are static and shared by every enemy.
-        if (Enemy.bodyIsGround && Pos.y < 0
-            || EnemyIfDead2.headIsGround&& Pos.y > 0)
+        // && binds before ||. Stops vertical movement into ground this enemy's body or head is
+        // touching.
+        if (GetComponentInChildren<Enemy>().bodyIsGround && Pos.y < 0
+            || GetComponentInChildren<EnemyIfDead2>().headIsGround&& Pos.y > 0)
         {
             Pos.y = 0;
         }

@@ -24,6 +24,13 @@ public class InformationUIManager : MonoBehaviour
             SpaceNameTip.SetActive(true);
             return;
         }
+        // Without the user list (not loaded, or the request failed) a taken name can't be told, so
+        // the network tip shows instead.
+        if (InternetStart.localUsers == null)
+        {
+            InternetErrorTipImg.SetActive(true);
+            return;
+        }
         // Names already in the user list count as taken. Matching is exact and case-sensitive.
         foreach (var i in InternetStart.localUsers)
             if (i.userName == tmpUserName)

@@ -38,6 +38,8 @@ public class PlayerMoveET : MonoBehaviour
     {
         // 获取角色刚体
         Player = GameObject.FindGameObjectWithTag("Player").GetComponent<Rigidbody2D>();
+        // The static flag outlives a scene reload, so a sprint cut short by death ends here.
+        isSprinting = false;
     }
 
     private void FixedUpdate()
@@ -162,9 +164,8 @@ public class PlayerMoveET : MonoBehaviour
                 Player.velocity = new Vector2(sprintSpeed * moveDirection, 0);
                 sprintTimeLeft -= Time.deltaTime;
             }
-            // Strictly below zero: a value landing exactly on zero keeps isSprinting true without
-            // moving further.
-            if(sprintTimeLeft < 0.0f)
+            // Ends once the time is used up, a value of exactly zero included.
+            if(sprintTimeLeft <= 0.0f)
             {
                 Player.velocity = Vector2.zero;
                 isSprinting = false;

@@ -36,6 +36,13 @@ public class HelperTests
     }
 
     [Fact]
+    public void DeathDuringATouchSprintLeavesTheRestartedTutorialWalking()
+    {
+        string[] shows = Run("click PlayerMoveET.RightMove", "click PlayerMoveET.Sprint", "hit ThornPlane Player", "click PlayerMoveET.LeftMove", "show");
+        Assert.Contains("  Player: at (-0.16, 0), velocity (-8, 0)\n", shows[0]);
+    }
+
+    [Fact]
     public void KeyboardJumpsTwiceDivesAndMoves()
     {
         string[] shows = Run("key UpArrow", "wait 0.02", "show", "key DownArrow", "wait 0.02", "show", "key UpArrow", "wait 0.02", "show",

@@ -40,6 +40,11 @@ public class LeaderboardTests
         Assert.Contains("  InformationUIManager/InternetErrorTipImg\n", shows[0]);
         Assert.DoesNotContain("NameInputPanel", shows[0]);
         Assert.DoesNotContain("InternetErrorTipImg", shows[1]);
+        // Online, but the board could not be read: no name is taken unchecked.
+        game.offline = false;
+        string[] down = game.Play(Naming.Concat(Name("Bob")).ToArray());
+        Assert.Contains("  InformationUIManager/InternetErrorTipImg\n", down[0]);
+        Assert.Equal("", Example.Text(down[0], "InformationUIManager/nameButton"));
     }
 
     [Fact]

@@ -42,6 +42,18 @@ public class SurvivalRuleTests
     }
 
     [Fact]
+    public void GroundStopsTheFallOfOnlyTheEnemyThatTouchesIt()
+    {
+        Survive();
+        GameObject prefab = Engine.Live<CreateEnemy>().First().prefab;
+        GameObject grounded = Place(prefab), falling = Place(prefab);
+        falling.transform.position = new Vector3(0, 10);
+        Here.Play("hit Enemy(Clone)/Body Ground", "wait 0.1");
+        Assert.Equal(0, grounded.transform.position.y);
+        Assert.True(falling.transform.position.y < 10);
+    }
+
+    [Fact]
     public void LittleGreenerSkillGuardsAgainstEnemiesAndThornsFor1Point5s()
     {
         Survive("LittleGreener");
