@@ -6,11 +6,15 @@ public class Follow : MonoBehaviour
     public float followSpeed = 20;
     public Rigidbody2D enemy;
     private Vector3 Pos;
+    private Enemy body;
+    private EnemyIfDead2 head;
 
     private void Start()
     {
         follow = GameObject.FindGameObjectWithTag("Player").GetComponent<Transform>();
         enemy = GetComponent<Rigidbody2D>();
+        body = GetComponentInChildren<Enemy>();
+        head = GetComponentInChildren<EnemyIfDead2>();
     }
 
     private void FixedUpdate()
@@ -19,8 +23,8 @@ public class Follow : MonoBehaviour
         Pos.z = 0;
         // && binds before ||. Stops vertical movement into ground this enemy's body or head is
         // touching.
-        if (GetComponentInChildren<Enemy>().bodyIsGround && Pos.y < 0
-            || GetComponentInChildren<EnemyIfDead2>().headIsGround&& Pos.y > 0)
+        if (body.bodyIsGround && Pos.y < 0
+            || head.headIsGround&& Pos.y > 0)
         {
             Pos.y = 0;
         }
